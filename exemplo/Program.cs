@@ -1,0 +1,44 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The start: keyboard play with a hurt hero, a heart and a chest holding a potion ahead of it.
+// Each line of standard input is one step, "[inputs] N": N frames of 1/60 s with those inputs held.
+var cena = Cena.nova();
+cena.heroi.JoyStick = false;
+cena.heroi.vida_atual = 2;
+Cena.criar("coracao", "Untagged", new Vector3(0, 0, 2), typeof(BoxCollider));
+var bau_objeto = Cena.criar("bau", "bau", new Vector3(0, 0, 4.5f), typeof(bau), typeof(BoxCollider), typeof(AudioSource), typeof(Animator));
+var bau = bau_objeto.GetComponent<bau>();
+bau.luz = Cena.criar("luz", "Untagged", new Vector3(0, 1, 4.5f));
+bau.luz.SetActive(false);
+bau.objeto_dentro_bau = Cena.criar("pocao", "objeto_bau", new Vector3(0, 0.5f, 4.5f), typeof(BoxCollider));
+bau.objeto_dentro_bau.GetComponent<BoxCollider>().enabled = false;
+bau.objeto_dentro_bau.SetActive(false);
+
+string linha;
+while ((linha = Console.ReadLine()) != null)
+{
+    var partes = linha.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+    if (partes.Length == 0) continue;
+    foreach (var entrada in partes[..^1]) aplicar(entrada, true);
+    bool rodando = cena.rodar(int.Parse(partes[^1]));
+    foreach (var entrada in partes[..^1]) aplicar(entrada, false);
+    var heroi = cena.heroi;
+    int coracoes = Enumerable.Range(1, 7).Count(i => GameObject.Find("coracao" + i).GetComponent<Image>().enabled);
+    Console.WriteLine($"quadro {Time.frameCount} posicao {cena.player.transform.position} vida {heroi.vida_atual} coracoes {coracoes} " +
+        $"chave {heroi.chave} pocoes {cena.hud.QTD_pocao} tocha {heroi.tempo_tocha:F2} pausa {heroi.pause} game_over {heroi.game_over.activeSelf}");
+    if (!rodando) break;
+}
+
+// Holds (or, after the step, releases) one input; a button method is called once, at the step's start.
+void aplicar(string entrada, bool segura)
+{
+    var nome_valor = entrada.Split('=');
+    if (nome_valor.Length == 2) Input.SetAxis(nome_valor[0], segura ? float.Parse(nome_valor[1]) : 0);
+    else if (entrada == "mouse0") Input.SetMouseButton(0, segura);
+    else if (Enum.TryParse(entrada, out KeyCode tecla)) Input.SetKey(tecla, segura);
+    else if (segura && typeof(hud_selecao).GetMethod(entrada) is var botao && botao != null) botao.Invoke(cena.hud, null);
+    else if (segura) typeof(TelaJoystick).GetMethod(entrada).Invoke(cena.joystick, null);
+}
