@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -14,4 +15,30 @@ static class ajuda
         Input.SetKey(tecla, false);
         cena.rodar(1);
     }
+}
+
+static class itens
+{
+    /// <summary>Places an item at the hero, presses E there and waits for the pickup to end.</summary>
+    public static GameObject pegar(this Cena cena, string nome)
+    {
+        var item = Cena.criar(nome, "Untagged", cena.player.transform.position, typeof(BoxCollider));
+        cena.rodar(1);
+        cena.apertar(KeyCode.E);
+        cena.rodar(60);
+        return item;
+    }
+
+    /// <summary>Takes the torch and lights it at a brazier placed at the hero.</summary>
+    public static GameObject acender_tocha(this Cena cena)
+    {
+        cena.pegar("tocha_player");
+        var braseiro = Cena.criar("braseiro", "tocha", cena.player.transform.position, typeof(BoxCollider));
+        cena.rodar(1);
+        cena.apertar(KeyCode.E);
+        return braseiro;
+    }
+
+    public static int coracoes_acesos() =>
+        Enumerable.Range(1, 7).Count(i => GameObject.Find("coracao" + i).GetComponent<UnityEngine.UI.Image>().enabled);
 }
