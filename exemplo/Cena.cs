@@ -109,6 +109,17 @@ public class Cena
         return c;
     }
 
+    /// <summary>A chest (tag "bau") holding one item (tag "objeto_bau") that shows when it opens.</summary>
+    public static bau novo_bau(Vector3 posicao, string conteudo)
+    {
+        var bau = criar("bau", "bau", posicao, typeof(bau), typeof(BoxCollider), typeof(AudioSource), typeof(Animator)).GetComponent<bau>();
+        bau.luz = filho(bau.gameObject, "luz", false, new Vector3(0, 1, 0));
+        bau.objeto_dentro_bau = filho(bau.gameObject, conteudo, false, new Vector3(0, 0.5f, 0), typeof(BoxCollider));
+        bau.objeto_dentro_bau.tag = "objeto_bau";
+        bau.objeto_dentro_bau.GetComponent<BoxCollider>().enabled = false;
+        return bau;
+    }
+
     /// <summary>Runs frames of 1/60 s; false once the game has quit.</summary>
     public bool rodar(int quadros)
     {

@@ -9,13 +9,7 @@ var cena = Cena.nova();
 cena.heroi.JoyStick = false;
 cena.heroi.vida_atual = 2;
 Cena.criar("coracao", "Untagged", new Vector3(0, 0, 2), typeof(BoxCollider));
-var bau_objeto = Cena.criar("bau", "bau", new Vector3(0, 0, 4.5f), typeof(bau), typeof(BoxCollider), typeof(AudioSource), typeof(Animator));
-var bau = bau_objeto.GetComponent<bau>();
-bau.luz = Cena.criar("luz", "Untagged", new Vector3(0, 1, 4.5f));
-bau.luz.SetActive(false);
-bau.objeto_dentro_bau = Cena.criar("pocao", "objeto_bau", new Vector3(0, 0.5f, 4.5f), typeof(BoxCollider));
-bau.objeto_dentro_bau.GetComponent<BoxCollider>().enabled = false;
-bau.objeto_dentro_bau.SetActive(false);
+Cena.novo_bau(new Vector3(0, 0, 4.5f), "pocao");
 
 string linha;
 while ((linha = Console.ReadLine()) != null)

@@ -7,6 +7,15 @@ using Xunit;
 
 static class ajuda
 {
+    /// <summary>Walks along x for that many frames, then stops.</summary>
+    public static void andar(this Cena cena, int quadros)
+    {
+        Input.SetAxis("Horizontal", 1);
+        cena.rodar(quadros);
+        Input.SetAxis("Horizontal", 0);
+        cena.rodar(1);
+    }
+
     /// <summary>Presses a key for one frame and releases it, as a player would.</summary>
     public static void apertar(this Cena cena, KeyCode tecla)
     {
@@ -27,6 +36,18 @@ static class itens
         cena.apertar(KeyCode.E);
         cena.rodar(60);
         return item;
+    }
+
+    /// <summary>Places a chest holding that item at the hero, opens it and takes the item.</summary>
+    public static bau tirar_do_bau(this Cena cena, string conteudo)
+    {
+        var bau = Cena.novo_bau(cena.player.transform.position, conteudo);
+        cena.rodar(1);
+        cena.apertar(KeyCode.E);
+        cena.rodar(70);
+        cena.apertar(KeyCode.E);
+        cena.rodar(70);
+        return bau;
     }
 
     /// <summary>Takes the torch and lights it at a brazier placed at the hero.</summary>
