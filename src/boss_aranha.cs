@@ -444,7 +444,8 @@ public class boss_aranha : MonoBehaviour
                 // At zero life death replaces the hurt state set just above.
                 if(vida <=0)
                 {
-                    
+                    // The death timer starts from 0, not from what the last state's sound timer held.
+                    tempo_som = 0;
                     Estado_atual = Estado_aranha.morte;
                 }
                 

@@ -13,7 +13,7 @@ public class fase_testes
     static GameObject objeto(string nome, Vector3 posicao, params System.Type[] componentes) =>
         Cena.criar(nome, "Untagged", posicao, componentes);
 
-    static grade_porta novas_grades()
+    internal static grade_porta novas_grades()
     {
         var grades = objeto("grades", Vector3.zero, typeof(grade_porta)).GetComponent<grade_porta>();
         grades.grade_porta0 = objeto("grade0", new Vector3(0, 0, 20), typeof(AudioSource));

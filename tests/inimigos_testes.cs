@@ -213,4 +213,168 @@ public class inimigos_testes
         Assert.Equal(0, morcego.transform.eulerAngles.y, 0.1);
         Assert.Equal(2, cena.heroi.vida_atual);
     }
+
+    static boss_aranha nova_aranha(Cena cena, Vector3 posicao)
+    {
+        var aranha = inimigo<boss_aranha>("aranha", posicao);
+        aranha.jogador = cena.player;
+        Cena.criar("boca_aranha", "Untagged", posicao + new Vector3(0, 1, 0.5f)).transform.parent = aranha.transform;
+        aranha.hud_boss = Cena.criar("hud_boss", "Untagged", Vector3.zero);
+        Cena.criar("life_aranha", "Untagged", Vector3.zero, typeof(Image)).transform.parent = aranha.hud_boss.transform;
+        aranha.hud_boss.SetActive(false);
+        aranha.agradecimento = Cena.criar("agradecimento", "Untagged", Vector3.zero);
+        aranha.agradecimento.SetActive(false);
+        aranha.sono = Cena.criar("sono", "Untagged", posicao);
+        // The gate's model lies on its back, so rising in the world is rising along its own z.
+        var grades = Cena.criar("grades_boss", "Untagged", new Vector3(0, 0, -6));
+        grades.transform.rotation = Quaternion.Euler(-90, 0, 0);
+        aranha.grade_boss1 = Cena.criar("grade_boss1", "Untagged", Vector3.zero, typeof(AudioSource));
+        aranha.grade_boss1.transform.parent = grades.transform;
+        aranha.grade_boss1.transform.localPosition = new Vector3(0, 0, -4);
+        Cena.criar("chao", "Untagged", new Vector3(0, -0.5f, 0), typeof(BoxCollider)).GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+
+        var moldes = Cena.criar("moldes", "Untagged", Vector3.zero);
+        moldes.SetActive(false);
+        aranha.tiro = Cena.criar("tiro", "Untagged", Vector3.zero, typeof(tiro_aranha), typeof(Rigidbody), typeof(BoxCollider));
+        aranha.tiro.GetComponent<Rigidbody>().useGravity = false;
+        aranha.bomba = Cena.criar("bomba", "Untagged", Vector3.zero, typeof(bomba_aranha), typeof(Rigidbody), typeof(BoxCollider));
+        var bomba = aranha.bomba.GetComponent<bomba_aranha>();
+        bomba.tiro = Cena.criar("voando", "Untagged", Vector3.zero);
+        bomba.bomba = Cena.criar("pousada", "Untagged", Vector3.zero);
+        bomba.bomba.SetActive(false);
+        bomba.tiro.transform.parent = bomba.bomba.transform.parent = aranha.bomba.transform;
+        aranha.tiro.transform.parent = aranha.bomba.transform.parent = moldes.transform;
+        return aranha;
+    }
+
+    static void esperar(Cena cena, boss_aranha aranha, boss_aranha.Estado_aranha estado)
+    {
+        for (int i = 0; i < 3000 && aranha.Estado_atual != estado; i++) cena.rodar(1);
+        Assert.Equal(estado, aranha.Estado_atual);
+    }
+
+    static void golpear(Cena cena)
+    {
+        cena.hud.mobile_ataque();
+        cena.rodar(2);
+    }
+
+    [Fact]
+    public void aranha_luta_ate_morrer()
+    {
+        var cena = teclado();
+        cena.heroi.vida_max = cena.heroi.vida_atual = 20;
+        cena.pegar("espada_player");
+        var aranha = nova_aranha(cena, new Vector3(0, 0, 4));
+        cena.rodar(1);
+        var vida_aranha = GameObject.Find("life_aranha");
+        Assert.Equal(boss_aranha.Estado_aranha.perseguindo, aranha.Estado_atual);
+        Assert.True(aranha.hud_boss.activeSelf);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.idle);
+        Assert.Equal(19, cena.heroi.vida_atual);
+        cena.rodar(1);
+        Assert.True(aranha.sono.activeSelf);
+        Assert.True(aranha.grade_boss1.transform.localPosition.z > -2.5f);
+
+        golpear(cena);
+        Assert.Equal(2, aranha.vida);
+        Assert.Equal(2 / 3f, vida_aranha.GetComponent<Image>().fillAmount, 0.001);
+        Assert.Equal(boss_aranha.Estado_aranha.dano, aranha.Estado_atual);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.raiva);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.atirando_teia);
+        cena.rodar(73);
+        var tiro = GameObject.Find("tiro(Clone)").GetComponent<Rigidbody>();
+        Assert.Equal(aranha.transform.forward * 10, tiro.velocity);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.perseguindo);
+        cena.rodar(2);
+        Assert.Equal(14, cena.heroi.vida_atual);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.idle);
+
+        golpear(cena);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.atirando_bomba);
+        cena.rodar(200);
+        var bomba = GameObject.Find("bomba(Clone)");
+        Assert.True(bomba.GetComponent<Rigidbody>().isKinematic);
+        Assert.True(bomba.GetComponent<bomba_aranha>().bomba.activeSelf);
+        var pousou = bomba.transform.position;
+        esperar(cena, aranha, boss_aranha.Estado_aranha.atirando_teia);
+        Assert.Equal(pousou, bomba.transform.position);
+        esperar(cena, aranha, boss_aranha.Estado_aranha.idle);
+        Assert.Equal(7, cena.heroi.vida_atual);
+
+        golpear(cena);
+        Assert.Equal(boss_aranha.Estado_aranha.morte, aranha.Estado_atual);
+        cena.rodar(148);
+        Assert.True(aranha.hud_boss.activeSelf);
+        cena.rodar(60);
+        Assert.False(aranha.hud_boss.activeSelf);
+        Assert.True(aranha.agradecimento.activeSelf);
+        Assert.True(aranha.grade_boss1.transform.localPosition.z < -4);
+        cena.rodar(20 * 60);
+        Assert.Null(GameObject.Find("bomba(Clone)"));
+
+        // A shot that has gone more than 10 from the hero is removed.
+        Cena.criar("tiro", "Untagged", new Vector3(0, 0, 11), typeof(tiro_aranha));
+        cena.rodar(1);
+        Assert.Null(GameObject.Find("tiro"));
+    }
+
+    [Fact]
+    public void musica_da_fase_e_depois_do_chefe()
+    {
+        var cena = teclado();
+        var aranha = nova_aranha(cena, new Vector3(0, 0, 8));
+        var musica = Cena.criar("musica", "Untagged", Vector3.zero, typeof(sistema_som_boss), typeof(AudioSource)).GetComponent<sistema_som_boss>();
+        musica.aranha_boss = aranha.gameObject;
+        musica.fase = new AudioClip("fase");
+        musica.boss = new AudioClip("boss");
+        var som = musica.GetComponent<AudioSource>();
+        cena.rodar(1);
+        Assert.Same(musica.fase, som.clip);
+        Assert.True(som.isPlaying);
+        Input.SetAxis("Vertical", 1);
+        cena.rodar(90);
+        Assert.True(aranha.entrar);
+        Assert.Same(musica.boss, som.clip);
+        Assert.True(som.isPlaying);
+        cena.rodar(60);
+        Assert.Same(musica.boss, som.clip);
+    }
+
+    [Fact]
+    public void aranha_nao_sofre_dano_fora_do_descanso()
+    {
+        var cena = teclado();
+        cena.pegar("espada_player");
+        var aranha = nova_aranha(cena, new Vector3(0, 0, 2.5f));
+        golpear(cena);
+        cena.rodar(40);
+        Assert.Equal(3, aranha.vida);
+    }
+
+    [Fact]
+    public void inimigos_esperam_na_pausa_e_fora_o_chefe_na_camera()
+    {
+        var cena = teclado();
+        var fantasma = novo_fantasma(new Vector3(10, 0, 0));
+        cena.player.transform.position = new Vector3(9.5f, 0, 0);
+        cena.rodar(60);
+        Assert.Equal(Fantasma.Estado_fantasma.atacando, fantasma.Estado_atual);
+        cena.apertar(KeyCode.Escape);
+        cena.rodar(180);
+        Assert.Equal(3, cena.heroi.vida_atual);
+        cena.hud.Continue();
+        cena.rodar(120);
+        Assert.Equal(2, cena.heroi.vida_atual);
+
+        cena = teclado();
+        fase_testes.novas_grades().alavanca_virada = 2;
+        fantasma = novo_fantasma(new Vector3(2, 0, 0));
+        var aranha = nova_aranha(cena, new Vector3(-3, 0, 0));
+        cena.rodar(90);
+        Assert.True(cena.camera.ativa_lerp);
+        Assert.Equal(Fantasma.Estado_fantasma.flutuando, fantasma.Estado_atual);
+        Assert.Equal(boss_aranha.Estado_aranha.idle, aranha.Estado_atual);
+        Assert.Equal(2, cena.heroi.vida_atual);
+    }
 }
