@@ -7,6 +7,14 @@ using Xunit;
 
 static class ajuda
 {
+    /// <summary>The hero's scene with keyboard play.</summary>
+    public static Cena teclado()
+    {
+        var cena = Cena.nova();
+        cena.heroi.JoyStick = false;
+        return cena;
+    }
+
     /// <summary>Walks along x for that many frames, then stops.</summary>
     public static void andar(this Cena cena, int quadros)
     {
@@ -24,10 +32,7 @@ static class ajuda
         Input.SetKey(tecla, false);
         cena.rodar(1);
     }
-}
 
-static class itens
-{
     /// <summary>Places an item at the hero, presses E there and waits for the pickup to end.</summary>
     public static GameObject pegar(this Cena cena, string nome)
     {

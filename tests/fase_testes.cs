@@ -1,15 +1,9 @@
 using UnityEngine;
 using Xunit;
+using static ajuda;
 
 public class fase_testes
 {
-    static Cena teclado()
-    {
-        var cena = Cena.nova();
-        cena.heroi.JoyStick = false;
-        return cena;
-    }
-
     static GameObject objeto(string nome, Vector3 posicao, params System.Type[] componentes) =>
         Cena.criar(nome, "Untagged", posicao, componentes);
 

@@ -2,16 +2,10 @@ using UnityEngine;
 using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
+using static ajuda;
 
 public class inimigos_testes
 {
-    static Cena teclado()
-    {
-        var cena = Cena.nova();
-        cena.heroi.JoyStick = false;
-        return cena;
-    }
-
     static T inimigo<T>(string nome, Vector3 posicao) where T : MonoBehaviour
     {
         var inimigo = Cena.criar(nome, "Untagged", posicao, typeof(T), typeof(NavMeshAgent), typeof(AudioSource), typeof(BoxCollider));

@@ -1,16 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static ajuda;
 
 public class itens_testes
 {
-    static Cena teclado()
-    {
-        var cena = Cena.nova();
-        cena.heroi.JoyStick = false;
-        return cena;
-    }
-
     static bool imagem(string nome) => GameObject.Find(nome).GetComponent<Image>().enabled;
 
     [Fact]
