@@ -238,6 +238,7 @@ public class fase_testes
         quebra.objeto_destruido.SetActive(false);
         quebra.coracao.SetActive(false);
         quebra.nada.SetActive(false);
+        // With this seed the draw comes to a heart (7) before nothing (5).
         Random.InitState(1);
         cena.hud.mobile_ataque();
         cena.rodar(2);

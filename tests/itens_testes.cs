@@ -99,7 +99,7 @@ public class itens_testes
         var aberta = porta(1, cena.player.transform.position);
         cena.rodar(1);
         cena.apertar(KeyCode.E);
-        Assert.True(aberta.porta_chave.GetComponent<BoxCollider>().enabled == false);
+        Assert.False(aberta.porta_chave.GetComponent<BoxCollider>().enabled);
         Assert.Equal(0, cena.heroi.chave);
         Assert.Equal("0", cena.hud.contador_chave_hud.text);
     }
