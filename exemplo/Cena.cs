@@ -120,6 +120,15 @@ public class Cena
         return bau;
     }
 
+    /// <summary>How many of the HUD's seven hearts are lit.</summary>
+    public static int coracoes_acesos()
+    {
+        int acesos = 0;
+        for (int i = 1; i <= 7; i++)
+            if (GameObject.Find("coracao" + i).GetComponent<Image>().enabled) acesos++;
+        return acesos;
+    }
+
     /// <summary>Runs frames of 1/60 s; false once the game has quit.</summary>
     public bool rodar(int quadros)
     {

@@ -1,7 +1,5 @@
 using System;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 
 // The start: keyboard play with a hurt hero, a heart and a chest holding a potion ahead of it.
 // Each line of standard input is one step, "[inputs] N": N frames of 1/60 s with those inputs held.
@@ -20,8 +18,7 @@ while ((linha = Console.ReadLine()) != null)
     bool rodando = cena.rodar(int.Parse(partes[^1]));
     foreach (var entrada in partes[..^1]) aplicar(entrada, false);
     var heroi = cena.heroi;
-    int coracoes = Enumerable.Range(1, 7).Count(i => GameObject.Find("coracao" + i).GetComponent<Image>().enabled);
-    Console.WriteLine($"quadro {Time.frameCount} posicao {cena.player.transform.position} vida {heroi.vida_atual} coracoes {coracoes} " +
+    Console.WriteLine($"quadro {Time.frameCount} posicao {cena.player.transform.position} vida {heroi.vida_atual} coracoes {Cena.coracoes_acesos()} " +
         $"chave {heroi.chave} pocoes {cena.hud.QTD_pocao} tocha {heroi.tempo_tocha:F2} pausa {heroi.pause} game_over {heroi.game_over.activeSelf}");
     if (!rodando) break;
 }

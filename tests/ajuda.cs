@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -64,7 +63,4 @@ static class ajuda
         cena.apertar(KeyCode.E);
         return braseiro;
     }
-
-    public static int coracoes_acesos() =>
-        Enumerable.Range(1, 7).Count(i => GameObject.Find("coracao" + i).GetComponent<UnityEngine.UI.Image>().enabled);
 }

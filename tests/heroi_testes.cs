@@ -30,13 +30,13 @@ public class heroi_testes
         var coracao = Cena.criar("coracao", "Untagged", Vector3.zero, typeof(BoxCollider));
         cena.rodar(1);
         Assert.Equal(3, cena.heroi.vida_atual);
-        Assert.Equal(3, coracoes_acesos());
+        Assert.Equal(3, Cena.coracoes_acesos());
         Assert.False(coracao.activeSelf);
 
         Cena.criar("coracao", "Untagged", Vector3.zero, typeof(BoxCollider));
         cena.rodar(2);
         Assert.Equal(3, cena.heroi.vida_atual);
-        Assert.Equal(3, coracoes_acesos());
+        Assert.Equal(3, Cena.coracoes_acesos());
     }
 
     [Fact]
@@ -87,7 +87,7 @@ public class heroi_testes
         Cena.criar("gosma", "gosma_chao", Vector3.zero, typeof(BoxCollider));
         cena.rodar(1);
         Assert.Equal(2, cena.heroi.vida_atual);
-        Assert.Equal(2, coracoes_acesos());
+        Assert.Equal(2, Cena.coracoes_acesos());
         Assert.True(cena.heroi.desativa_dano);
         Assert.False(cena.heroi.dano_player.activeSelf);
         cena.rodar(15);
@@ -105,7 +105,7 @@ public class heroi_testes
         cena.heroi.vida_atual = 1;
         Cena.criar("gosma", "gosma_chao", Vector3.zero, typeof(BoxCollider));
         cena.rodar(1);
-        Assert.Equal(0, coracoes_acesos());
+        Assert.Equal(0, Cena.coracoes_acesos());
         Assert.True(cena.heroi.game_over.activeSelf);
         Assert.True(cena.rodar(290));
         Assert.False(cena.rodar(20));
@@ -174,11 +174,11 @@ public class heroi_testes
         cena.heroi.vida_max = 7;
         cena.heroi.vida_atual = 7;
         cena.rodar(1);
-        Assert.Equal(7, coracoes_acesos());
+        Assert.Equal(7, Cena.coracoes_acesos());
         cena.heroi.vida_atual = -1;
         cena.rodar(1);
         Assert.Equal(0, cena.heroi.vida_atual);
-        Assert.Equal(0, coracoes_acesos());
+        Assert.Equal(0, Cena.coracoes_acesos());
     }
 
     [Fact]
