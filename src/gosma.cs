@@ -65,9 +65,7 @@ public class gosma : MonoBehaviour
         if(!GameObject.Find("player").GetComponent<player>().pause && !GameObject.Find("Main Camera").GetComponent<camera>().ativa_lerp)
         {
             spawn_gosma();
-            // Distance is taken from the object named "goop", not from this transform, so it only
-            // tracks this enemy if that object is this one or moves with it.
-            distancia_player = Vector3.Distance(GameObject.Find("goop").transform.position, GameObject.Find("player").transform.position);
+            distancia_player = Vector3.Distance(gameObject.transform.position, GameObject.Find("player").transform.position);
             if(ativa_morte)
             {
                 // While dying, the per-frame shrink step grows by 0.2 per second, so the

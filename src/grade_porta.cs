@@ -84,9 +84,7 @@ public class grade_porta : MonoBehaviour
             {
                 particula2.SetActive(true);
                 particula3.SetActive(true);
-                // This timer grows at 0.1 per second, so the sound repeats every 15 seconds here
-                // rather than every 1.5.
-                tempo_som+=0.1f*Time.deltaTime;
+                tempo_som+=1*Time.deltaTime;
                 if(tempo_som>1.5f)
                 {
                    grade_porta3.GetComponent<AudioSource>().Play();

@@ -88,6 +88,18 @@ public class fase_testes
         Assert.Equal(0, grades.grade_porta0.transform.position.y);
     }
 
+    [Fact]
+    public void ultimas_grades_tocam_o_som_ao_abrir()
+    {
+        var cena = teclado();
+        var grades = novas_grades();
+        grades.grade_porta2.transform.position = grades.grade_porta3.transform.position = new Vector3(0, 9, 20);
+        grades.alavanca_virada = 6;
+        cena.rodar(360);
+        Assert.Equal(7, grades.alavanca_virada);
+        Assert.True(grades.grade_porta3.GetComponent<AudioSource>().isPlaying);
+    }
+
     static espinhos novos_espinhos(Vector3 posicao)
     {
         var espinhos = objeto("espinhos", posicao, typeof(espinhos), typeof(BoxCollider), typeof(AudioSource)).GetComponent<espinhos>();

@@ -176,6 +176,17 @@ public class inimigos_testes
     }
 
     [Fact]
+    public void gosma_mede_a_distancia_de_si_mesma()
+    {
+        var cena = teclado();
+        nova_gosma(new Vector3(30, 0, 30));
+        var perto = nova_gosma(new Vector3(0, 0, 2.5f));
+        perto.gameObject.name = "goop (1)";
+        cena.rodar(30);
+        Assert.Equal(gosma.Estado_gosma.perseguindo, perto.Estado_atual);
+    }
+
+    [Fact]
     public void gosma_morre_no_gradil_e_renasce()
     {
         var cena = teclado();
