@@ -59,7 +59,7 @@ public class Cena
         c.objeto = filho(c.player, "objeto", true, new Vector3(0, 0.5f, 0.8f));
         // The marker turns the axes to the camera's view: Vertical walks along z, Horizontal along x.
         c.marcador = criar("marcador", "Untagged", Vector3.zero);
-        c.marcador.transform.rotation = Quaternion.Euler(0, -90, 0);
+        c.marcador.transform.rotation = Quaternion.Euler(0, 90, 0);
 
         c.segue_player = criar("segue_player", "Untagged", Vector3.zero);
         c.main_camera = filho(c.segue_player, "Main Camera", true, new Vector3(0, 5, -5), typeof(camera), typeof(BoxCollider));

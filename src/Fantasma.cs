@@ -291,6 +291,7 @@ public class Fantasma : MonoBehaviour
             {
                 nav.speed = 0;
                 ativa_morte = true;
+                tempo_anima = 0;
 
                 Estado_atual = Estado_fantasma.morrendo;
             }

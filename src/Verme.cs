@@ -140,7 +140,8 @@ public class Verme : MonoBehaviour
                     }
                     tempo_anima = tempo_anima + 1.0f * Time.deltaTime;
                     nav.speed = 0.0f;
-                    // The smoke turns off during the attack and comes back on in origem.
+                    // The smoke turns off during the attack and comes back on in origem, or at
+                    // respawn when the worm dies mid-attack.
                     particula_fumaca.SetActive(false);
                     if(tempo_anima >= 1.0f)
                     {
@@ -225,6 +226,7 @@ public class Verme : MonoBehaviour
                         ativa_renasce = false;
                         tempo_renasce = 0.0f;
                         tamanho = 0.0f;
+                        particula_fumaca.SetActive(true);
                     
                         Estado_atual = Estado_verme.patrulha;
                     }
@@ -258,6 +260,7 @@ public class Verme : MonoBehaviour
         {
             nav.speed = 0.0f;
             ativa_morte = true;
+            tempo_anima = 0.0f;
             Estado_atual = Estado_verme.morrendo;
         }
     }

@@ -29,10 +29,10 @@ public class leao : MonoBehaviour
 
             if(bola_viva==false)
             {
-                // Shot speed grows 1 per second and is added to local Z every frame, so the ball
-                // accelerates.
+                // Shot speed grows 1 per second and moves the ball along local Z at that many units
+                // per second, so the ball accelerates.
                 velocidade_tiro = velocidade_tiro+ 1*Time.deltaTime;
-                bola_fogo.transform.localPosition=new Vector3(bola_fogo.transform.localPosition.x,bola_fogo.transform.localPosition.y,bola_fogo.transform.localPosition.z+velocidade_tiro);
+                bola_fogo.transform.localPosition=new Vector3(bola_fogo.transform.localPosition.x,bola_fogo.transform.localPosition.y,bola_fogo.transform.localPosition.z+velocidade_tiro*Time.deltaTime);
             }
 
             if(ativa_tamanho)

@@ -66,8 +66,8 @@ public class objetos_destrutivos : MonoBehaviour
         }
 
         // Shares tempo with the debris timer, which resets it to 0 after 1.5 seconds, so this 5
-        // second count effectively starts then.
-        if(ativa_destruição)
+        // second count waits for it and starts then.
+        if(ativa_destruição&&!ativa_tempo)
         {
             tempo+=1*Time.deltaTime;
             if(tempo>5)

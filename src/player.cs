@@ -227,7 +227,7 @@ public class player : MonoBehaviour
                 // transform.
                 Vector3 mover = new Vector3(-forca_lado, forca_cima, forca_frente);
 
-                mover = marcador.transform.InverseTransformDirection(mover);
+                mover = marcador.transform.TransformDirection(mover);
 
                 // LookRotation is only called when there is real input, because a zero vector
                 // would give no usable facing and the visual would snap; below 0.01 the last

@@ -176,7 +176,11 @@ public class fase_testes
     {
         var cena = teclado();
         var leao = novo_leao();
-        cena.rodar(10);
+        // Speed starts at 1 per second and grows 1 per second: 1.5 after the first second.
+        cena.rodar(60);
+        Assert.Equal(1.5f, leao.distancia_boca, 0.05);
+        Assert.Equal(3, cena.heroi.vida_atual);
+        cena.rodar(90);
         Assert.Equal(2, cena.heroi.vida_atual);
         Assert.True(leao.distancia_boca >= leao.limite_distancia);
         while (!leao.bola_viva) cena.rodar(1);
@@ -184,8 +188,8 @@ public class fase_testes
         Assert.Equal(leao.boca.transform.position, leao.bola_fogo.transform.position);
         while (leao.bola_viva) cena.rodar(1);
         Assert.Equal(new Vector3(0.6f, 0.6f, 1.5f), leao.bola_fogo.transform.localScale);
-        cena.rodar(3);
-        Assert.True(leao.distancia_boca > 2);
+        cena.rodar(60);
+        Assert.Equal(1.5f, leao.distancia_boca, 0.05);
 
         // Against a raised shield the ball shrinks away where it meets the hero.
         cena = teclado();

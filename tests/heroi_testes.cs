@@ -20,6 +20,13 @@ public class heroi_testes
         Assert.Equal(2.5f * 0.7f, cena.player.transform.position.x, 0.05);
         Assert.Equal(2.5f + 2.5f * 0.7f, cena.player.transform.position.z, 0.05);
         Assert.Equal(45, cena.player.transform.eulerAngles.y, 0.5);
+
+        // The axes are the marker's own: with the view turned 30 degrees, Horizontal walks along its forward.
+        cena = teclado();
+        cena.marcador.transform.rotation = Quaternion.Euler(0, 30, 0);
+        Input.SetAxis("Horizontal", 1);
+        cena.rodar(60);
+        Assert.True(Vector3.Distance(cena.marcador.transform.forward * 2.5f, cena.player.transform.position) < 0.05f);
     }
 
     [Fact]
