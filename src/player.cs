@@ -493,7 +493,7 @@ public class player : MonoBehaviour
 
     public void escudo_mouse()
     {
-        if (((botao_defesa == true) && (ativa_escudo == true)) && (ativa_escudo == true))
+        if ((botao_defesa == true) && (ativa_escudo == true))
         {
             // Defence may start when not attacking, or whenever the torch is lit.
             if ((ativa_ataque==false)|| (ativa_fogo_tocha == true))
