@@ -111,7 +111,7 @@ public class boss_aranha : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        vida = 3;
+        vida = vida_max;
         nav = GetComponent<NavMeshAgent>();
         Estado_atual = Estado_aranha.idle;
        animacao = GetComponentInChildren<Animator>();

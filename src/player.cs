@@ -647,7 +647,7 @@ public class player : MonoBehaviour
                     ativa_fogo_tocha = true;
                     botao_interagir = false;
                     GameObject.Find("Fogo_player").GetComponent<SphereCollider>().enabled = true;
-                    tempo_tocha = 1;
+                    tempo_tocha = tempo_max_tocha;
                 }
             }
         }
@@ -714,7 +714,7 @@ public class player : MonoBehaviour
                     ativa_fogo_tocha = true;
                     fogo.SetActive(true);
                    GameObject.Find("Fogo_player").GetComponent<SphereCollider>().enabled = true;
-                       tempo_tocha = 1;
+                       tempo_tocha = tempo_max_tocha;
                     }
             }
         }
