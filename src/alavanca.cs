@@ -30,7 +30,7 @@ public class alavanca : MonoBehaviour {
            velocidade_rot=velocidade_rot+50*Time.deltaTime;
            rotacao=new Vector3(-90,180,velocidade_rot);
            estatua.transform.rotation=Quaternion.Euler(rotacao);
-           // Only counts 0 and 1 count as rotating pulls; the first two levers together bring the
+           // Only counter values 0 and 1 count as rotating pulls; the first two levers together bring the
            // counter to 2, which opens the first gate.
            if(Grade_porta.GetComponent<grade_porta>().alavanca_virada<2)
            {
